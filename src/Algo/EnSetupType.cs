@@ -1,0 +1,11 @@
+namespace Setup.Algo
+{
+    public enum EnSetupType
+    {
+        OfferOptionNone,
+        OfferNormal,
+        OfferOprtionBoth,
+        OfferOptionFirst,
+        OfferOptionSecond
+    }
+}

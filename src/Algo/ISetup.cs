@@ -1,0 +1,6 @@
+namespace Setup.Algo
+{
+    public interface ISetup
+    {
+    }
+}

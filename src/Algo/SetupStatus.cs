@@ -1,0 +1,12 @@
+namespace Setup.Algo
+{
+    public enum SetupStatus
+    {
+        None,
+        DownloadingSetups,
+        CancelDownload,
+        Installing,
+        Installed,
+        WaitingForExit
+    }
+}

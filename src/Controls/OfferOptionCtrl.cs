@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Setup.Controls
+{
+    public class OfferOptionCtrl : UserControl
+    {
+    }
+}
