@@ -37,6 +37,7 @@ namespace Setup.UI_2.Control
             this.lblOffers.Name = "lblOffers";
             this.lblOffers.Size = new System.Drawing.Size(530, 60);
             this.lblOffers.TabIndex = 1;
+            this.lblOffers.UseMnemonic = false;
             // 
             // rbExpress
             // 
