@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -162,10 +163,15 @@ namespace Setup.Tests
         public static bool Elsewhere(string test, params object[] args)
         {
             if (child) return false;
-            var run = Process.Start(new ProcessStartInfo("mono", $"\"{new Uri(typeof(Isolated).Assembly.CodeBase).LocalPath}\" {test} {string.Join(" ", args)}")
-                { UseShellExecute = false, RedirectStandardOutput = true });
-            string output = run.StandardOutput.ReadToEnd();
-            Assert.True(run.WaitForExit(120000) && run.ExitCode == 0, output);
+            var output = new StringBuilder();
+            var run = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{new Uri(typeof(Isolated).Assembly.CodeBase).LocalPath}\" {test} {string.Join(" ", args)}")
+                { UseShellExecute = false, RedirectStandardOutput = true } };
+            run.OutputDataReceived += (s, e) => output.AppendLine(e.Data);
+            run.Start();
+            run.BeginOutputReadLine();
+            if (!run.WaitForExit(120000)) run.Kill();
+            run.WaitForExit();
+            Assert.True(run.ExitCode == 0, output.ToString());
             return true;
         }
     }
