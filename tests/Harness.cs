@@ -3,7 +3,6 @@ using Newtonsoft.Json.Linq;
 using Setup.Algo;
 using Setup.UI_2;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -51,29 +50,20 @@ namespace Setup.Tests
             return Directory.Exists(Path.Combine(dir, "stubs")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd('/', '\\')));
         }
 
-        // One UI thread for all tests: Mono's Windows Forms keeps to the thread that first ran a form.
-        static readonly BlockingCollection<Action> uiQueue = new BlockingCollection<Action>();
-        static readonly Thread uiThread = StartUiThread();
-
-        static Thread StartUiThread()
-        {
-            var thread = new Thread(() => { foreach (Action run in uiQueue.GetConsumingEnumerable()) run(); });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
-            return thread;
-        }
-
+        // Starts the form on a UI thread of its own, as Program.Main does; each such test runs in a process of its own.
         public void Start()
         {
             var created = new ManualResetEventSlim();
-            uiQueue.Add(() =>
+            var uiThread = new Thread(() =>
             {
                 Form = new AllInOne();
                 Form.HandleCreated += (s, e) => created.Set();
                 Application.Run(Form);
                 closed.Set();
             });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
             created.Wait(30000);
         }
 
