@@ -112,6 +112,9 @@ namespace Setup.UI_2
                 if (res == DialogResult.Cancel)
                 {
                     e.Cancel = true;
+                }
+                else
+                {
                     InstallManager.Instance.SetupStatus = SetupStatus.WaitingForExit;
                 }
             }            

@@ -192,7 +192,7 @@ namespace Setup.Tests
             }
         }
 
-        // Job 8: closing while installing asks first; Cancel keeps the program open.
+        // Job 8: closing while installing asks first; Cancel keeps the program open and the install's status.
         [Fact]
         public void CloseWhileInstallingAsks()
         {
@@ -202,9 +202,11 @@ namespace Setup.Tests
                 h.StartLoaded();
                 h.Click("btnAgree");
                 h.WaitFor(() => InstallManager.Instance.SetupStatus == SetupStatus.Installing);
-                h.Form.BeginInvoke(new Action(h.Form.Close));
-                h.Answer("Cancel");
+                IAsyncResult closing = h.Form.BeginInvoke(new Action(h.Form.Close));
                 h.WaitFor(() => h.Get<Label>("lblStatus").Text == Completed);
+                h.Answer("Cancel");
+                h.Form.EndInvoke(closing);
+                Assert.Equal(SetupStatus.Installed, InstallManager.Instance.SetupStatus);
                 Assert.False(h.IsClosed);
             }
         }
