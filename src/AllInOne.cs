@@ -394,7 +394,6 @@ namespace Setup.UI_2
                 //open Thank you page                
                 try
                 {
-                    Process process = new Process();
                     Process.Start(thanksBaseUrl);
                 }
                 catch (Exception)
