@@ -17,7 +17,7 @@ namespace Setup.Tests
     {
         const string Completed = "Installation completed";
 
-        // Job 1: the header shows the description's main product.
+        // The header shows the description's main product.
         [Fact]
         public void StartShowsMainProduct()
         {
@@ -30,7 +30,7 @@ namespace Setup.Tests
             }
         }
 
-        // Job 1: the server is down, or its description cannot be read.
+        // The server is down, or its description cannot be read.
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
@@ -44,7 +44,6 @@ namespace Setup.Tests
             }
         }
 
-        // Job 2
         [Fact]
         public void AlreadyInstalledAsksAndNoExits()
         {
@@ -81,7 +80,6 @@ namespace Setup.Tests
             }
         }
 
-        // Job 3
         [Fact]
         public void DeclineExits()
         {
@@ -94,7 +92,7 @@ namespace Setup.Tests
             }
         }
 
-        // Job 4: express installs every setup with the command AllInOne builds, reports it, Finish exits.
+        // Express installs every setup with the command AllInOne builds, reports it, Finish exits.
         [Fact]
         public void ExpressInstallsAllAndReports()
         {
@@ -120,7 +118,7 @@ namespace Setup.Tests
             }
         }
 
-        // Job 5: custom installs the main setup and the ticked offers only; express back on re-enables the page.
+        // Custom installs the main setup and the ticked offers only; express back on re-enables the page.
         [Fact]
         public void CustomInstallsTickedOffersOnly()
         {
@@ -151,7 +149,6 @@ namespace Setup.Tests
             }
         }
 
-        // Job 6
         [Fact]
         public void CancelDuringDownloadReports()
         {
@@ -173,7 +170,6 @@ namespace Setup.Tests
             }
         }
 
-        // Job 7
         [Fact]
         public void FailedDownloadReportsAndInstallsNothing()
         {
@@ -192,7 +188,7 @@ namespace Setup.Tests
             }
         }
 
-        // Job 8: closing while installing asks first; Cancel keeps the program open and the install's status.
+        // Closing while installing asks first; Cancel keeps the program open and the install's status.
         [Fact]
         public void CloseWhileInstallingAsks()
         {
